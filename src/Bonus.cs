@@ -1,0 +1,80 @@
+using UnityEngine;
+
+public class Bonus : MonoBehaviour {
+    public float timer = 1.0f;
+    public float mintime = 3.0f;
+    public float maxtime = 5.0f;
+    public float z;
+    public float z1;
+    public float z2;
+    public float plus;
+	public GameObject bonusi;
+    public float timerdeath = 0.01f;
+	public float topPoints;
+	public UILabel mypoints;
+    public UILabel mytoppoints;
+    bool lost;
+	
+	// Use this for initialization
+	void Start () {
+        lost = false;
+        // GetFloat returns 0 when no best score has been saved yet.
+        topPoints = PlayerPrefs.GetFloat("topPoints");
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        timer -= Time.deltaTime;
+        if (timer <= 0)
+        {
+            // Each spawn uses the z rolled at the previous spawn and re-rolls it afterwards, so
+            // the first bonus sits at the Inspector value.
+            GameObject cylinder = Instantiate(bonusi, new Vector3(transform.position.x + 100, 0.5f, z), Quaternion.Euler(270f, 0, 0)) as GameObject;
+            z = Random.Range(-35f, 35.0f);
+            GameObject cylinder1 = Instantiate(bonusi, new Vector3(transform.position.x + 200, 0.5f, z1), Quaternion.Euler(270f, 0, 0)) as GameObject;
+            z1 = Random.Range(-35f, 35.0f);
+            GameObject cylinder2 = Instantiate(bonusi, new Vector3(transform.position.x + 300, 0.5f, z2), Quaternion.Euler(270f, 0, 0)) as GameObject;
+            z2 = Random.Range(-35f, 35.0f);
+            timer = Random.Range(mintime, maxtime);
+        }
+        mypoints.text = plus.ToString();
+        mytoppoints.text = topPoints.ToString();
+        // timerdeath drops only after ProtPyav sees no lives left; lost ensures the result fires
+        // once.
+        if (timerdeath <= 0)
+        {
+			// A score equal to the saved best counts as a loss and is not saved.
+			if(plus > topPoints)
+			{
+                if (!lost)
+				{
+					PlayerPrefs.SetFloat("topPoints", plus);
+					SoundPlayer.PlaySound("win2");
+					NGameMenu.Instance.OnWon();
+					lost = true;
+				}
+			}
+            else
+            {
+                if (!lost)
+				{
+                    SoundPlayer.PlaySound("loose2");
+					NGameMenu.Instance.OnLost();
+					lost = true;
+				}
+            }
+
+        }
+	}
+
+    void OnTriggerEnter(Collider col)
+    {
+        if(col.tag == "bonus")
+        {
+            Debug.Log("bonus");
+			SoundPlayer.PlaySound("bonus8");
+            plus = plus + 1;
+            Destroy(col.gameObject);
+        }
+    }
+}
