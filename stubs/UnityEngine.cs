@@ -311,8 +311,8 @@ namespace UnityEngine
 
         static void Message((GameObject, GameObject) pair, string name)
         {
-            foreach (Component c in pair.Item1.components.ToList()) Send(c, name, pair.Item2.GetComponent<Collider>());
-            foreach (Component c in pair.Item2.components.ToList()) Send(c, name, pair.Item1.GetComponent<Collider>());
+            foreach (Component c in pair.Item1.components) Send(c, name, pair.Item2.GetComponent<Collider>());
+            foreach (Component c in pair.Item2.components) Send(c, name, pair.Item1.GetComponent<Collider>());
         }
 
         static MethodInfo Find(Component c, string name)
