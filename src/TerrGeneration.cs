@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 public class TerrGeneration : MonoBehaviour {
@@ -9,6 +10,7 @@ public class TerrGeneration : MonoBehaviour {
     public float dlinaTerra = 80f;
     private float rasstOtNachala = -500;
     public bool stroyLevel = true;
+    private Queue<GameObject> oldTerr = new Queue<GameObject>();
 
     // Update is called once per frame
     void Update()
@@ -21,13 +23,18 @@ public class TerrGeneration : MonoBehaviour {
             stroyLevel=false;
             CreateSegment();
         }
+        // A replaced segment is kept until the player has run a segment's length past it, then
+        // 50 seconds more, so the player is not left over a gap.
+        if(oldTerr.Count > 0 && playerPoz > oldTerr.Peek().transform.position.x + dlinaTerra)
+        {
+            Destroy(oldTerr.Dequeue(),50f);
+        }
     }
     private void CreateSegment()
     {
         GameObject tmpTerr = Instantiate(TerrPrefab, new Vector3(curTerr.transform.position.x + dlinaTerra, 0f, 0f), TerrPrefab.transform.rotation) as GameObject;
 
-        // The old segment is kept 50 seconds so the player is not left over a gap.
-        Destroy(curTerr,50f);
+        oldTerr.Enqueue(curTerr);
         curTerr=tmpTerr;
         rasstOtNachala += dlinaTerra;
         stroyLevel = true;

@@ -59,7 +59,7 @@ public class JobTests
     }
 
     [Fact]
-    public void GroundLaysASegmentEach80UnitsAndRemovesOldOnesAfter50Seconds()
+    public void GroundLaysASegmentEach80UnitsAndRemovesPassedOnesAfter50Seconds()
     {
         scene.Run(10);
         Assert.Equal(7, At("ground").Count(p => p.x > 0));
@@ -70,7 +70,10 @@ public class JobTests
         scene.Run(1);
         Assert.Equal(640, At("ground").Max(p => p.x));
         scene.Run(50 * 60);
-        Assert.DoesNotContain(At("ground"), p => p.x < 500);
+        Assert.Equal(9, At("ground").Length);
+        scene.sheep.transform.position = new Vector3(81, 1, 0);
+        scene.Run(50 * 60 + 1);
+        Assert.Equal(80, At("ground").Min(p => p.x));
     }
 
     [Fact]
