@@ -49,6 +49,7 @@ public class Bonus : MonoBehaviour {
                 if (!lost)
 				{
 					PlayerPrefs.SetFloat("topPoints", plus);
+					topPoints = plus;
 					SoundPlayer.PlaySound("win2");
 					NGameMenu.Instance.OnWon();
 					lost = true;

@@ -37,9 +37,9 @@ public class ProtPyav : MonoBehaviour
             timer1 -=Time.deltaTime;
         }
 
-        // Every 4 to 6 seconds, three enemies spawn 50 units ahead, one each in the left, middle
-        // and right bands.
-        if (timer <= 0)
+        // Every 4 to 6 seconds of a running round, three enemies spawn 50 units ahead, one each in
+        // the left, middle and right bands, so the menu can wait without a cat ending the round.
+        if (timer <= 0 && NGameMenu.Instance.State == NGameMenu.SGStates.Started)
         {
             z = Random.Range(-35, -15);
             z1 = Random.Range(-15, 15);

@@ -97,9 +97,12 @@ public class JobTests
     public void CatsChaseAndEachHitCostsALifeAndAHeartDownToNone()
     {
         scene.Run(65);
+        Assert.Empty(At("cat"));
+        Begin();
+        scene.Run(1);
         Vector3[] cats = At("cat");
         Assert.Equal(3, cats.Length);
-        Assert.All(cats, p => Assert.InRange(p.x, 49, 50));
+        Assert.All(cats, p => Assert.InRange(p.x - Sheep.x, 49, 50));
         for (int hit = 1; hit <= 4; hit++)
         {
             Place(scene.cat);
@@ -137,6 +140,7 @@ public class JobTests
         Assert.Equal(result, Label("menu"));
         Assert.Contains("sound: " + sound, output.ToString());
         Assert.Equal(best, PlayerPrefs.GetFloat("topPoints"));
+        Assert.Equal(best.ToString(), Label("best"));
         float x = Sheep.x;
         scene.Run(30);
         Assert.Equal(x, Sheep.x);
