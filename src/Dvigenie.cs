@@ -4,7 +4,7 @@ public class Dvigenie : MonoBehaviour
 {
 	
 	private Vector3 StartPosition;
-	private Vector3 TargetPostion;
+	private Vector3 TargetPosition;
 	public float range;
     private int quarter; 
     private touch mytouch;
@@ -26,7 +26,7 @@ public class Dvigenie : MonoBehaviour
 	{
         mytouch = myplayer.GetComponent<touch>();
 		StartPosition = transform.position;
-		TargetPostion = new Vector3(transform.position.x,transform.position.y,transform.position.z);
+		TargetPosition = new Vector3(transform.position.x,transform.position.y,transform.position.z);
 		delta = 0;
 	}
 	
