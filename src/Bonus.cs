@@ -13,11 +13,11 @@ public class Bonus : MonoBehaviour {
 	public float topPoints;
 	public UILabel mypoints;
     public UILabel mytoppoints;
-    bool lost;
+    bool roundOver;
 	
 	// Use this for initialization
 	void Start () {
-        lost = false;
+        roundOver = false;
         // GetFloat returns 0 when no best score has been saved yet.
         topPoints = PlayerPrefs.GetFloat("topPoints");
 	}
@@ -39,29 +39,29 @@ public class Bonus : MonoBehaviour {
         }
         mypoints.text = plus.ToString();
         mytoppoints.text = topPoints.ToString();
-        // timerdeath drops only after ProtPyav sees no lives left; lost ensures the result fires
-        // once.
+        // timerdeath drops only after ProtPyav sees no lives left; roundOver ensures the result
+        // fires once.
         if (timerdeath <= 0)
         {
 			// A score equal to the saved best counts as a loss and is not saved.
 			if(plus > topPoints)
 			{
-                if (!lost)
+                if (!roundOver)
 				{
 					PlayerPrefs.SetFloat("topPoints", plus);
 					topPoints = plus;
 					SoundPlayer.PlaySound("win2");
 					NGameMenu.Instance.OnWon();
-					lost = true;
+					roundOver = true;
 				}
 			}
             else
             {
-                if (!lost)
+                if (!roundOver)
 				{
                     SoundPlayer.PlaySound("loose2");
 					NGameMenu.Instance.OnLost();
-					lost = true;
+					roundOver = true;
 				}
             }
 
