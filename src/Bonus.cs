@@ -29,11 +29,11 @@ public class Bonus : MonoBehaviour {
         {
             // Each spawn uses the z rolled at the previous spawn and re-rolls it afterwards, so
             // the first bonus sits at the Inspector value.
-            GameObject cylinder = Instantiate(bonusi, new Vector3(transform.position.x + 100, 0.5f, z), Quaternion.Euler(270f, 0, 0)) as GameObject;
+            Instantiate(bonusi, new Vector3(transform.position.x + 100, 0.5f, z), Quaternion.Euler(270f, 0, 0));
             z = Random.Range(-35f, 35.0f);
-            GameObject cylinder1 = Instantiate(bonusi, new Vector3(transform.position.x + 200, 0.5f, z1), Quaternion.Euler(270f, 0, 0)) as GameObject;
+            Instantiate(bonusi, new Vector3(transform.position.x + 200, 0.5f, z1), Quaternion.Euler(270f, 0, 0));
             z1 = Random.Range(-35f, 35.0f);
-            GameObject cylinder2 = Instantiate(bonusi, new Vector3(transform.position.x + 300, 0.5f, z2), Quaternion.Euler(270f, 0, 0)) as GameObject;
+            Instantiate(bonusi, new Vector3(transform.position.x + 300, 0.5f, z2), Quaternion.Euler(270f, 0, 0));
             z2 = Random.Range(-35f, 35.0f);
             timer = Random.Range(mintime, maxtime);
         }

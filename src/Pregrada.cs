@@ -34,17 +34,17 @@ public class Pregrada : MonoBehaviour
             // With integer arguments, Random.Range excludes the maximum, so z falls in -35..-16
             // here and in 15..34 below, which keeps the strip between them open.
             z = Random.Range(-35, -15);
-            GameObject cube1 = Instantiate(Preg,new Vector3(myplayer.transform.position.x + 50, 1.5f, z), Quaternion.Euler(0, 0, 0)) as GameObject;
+            Instantiate(Preg,new Vector3(myplayer.transform.position.x + 50, 1.5f, z), Quaternion.Euler(0, 0, 0));
 			z11 = Random.Range(-35, -15);
-            GameObject cube11 = Instantiate(Preg,new Vector3(myplayer.transform.position.x + 150, 1.5f, z11), Quaternion.Euler(0, 0, 0)) as GameObject;
+            Instantiate(Preg,new Vector3(myplayer.transform.position.x + 150, 1.5f, z11), Quaternion.Euler(0, 0, 0));
 			z12 = Random.Range(-35, -15);
-            GameObject cube12 = Instantiate(Preg, new Vector3(myplayer.transform.position.x + 200, 1.5f, z12), Quaternion.Euler(0, 0, 0)) as GameObject;
+            Instantiate(Preg, new Vector3(myplayer.transform.position.x + 200, 1.5f, z12), Quaternion.Euler(0, 0, 0));
 			z2 = Random.Range(15, 35);
-            GameObject cube1_2 = Instantiate(Preg, new Vector3(myplayer.transform.position.x + 50, 1.5f, z2), Quaternion.Euler(0, 0, 0)) as GameObject;
+            Instantiate(Preg, new Vector3(myplayer.transform.position.x + 50, 1.5f, z2), Quaternion.Euler(0, 0, 0));
 			z21 = Random.Range(15, 35);
-            GameObject cube11_2 = Instantiate(Preg, new Vector3(myplayer.transform.position.x + 150, 1.5f, z21), Quaternion.Euler(0, 0, 0)) as GameObject;
+            Instantiate(Preg, new Vector3(myplayer.transform.position.x + 150, 1.5f, z21), Quaternion.Euler(0, 0, 0));
 			z22 = Random.Range(15, 35);
-            GameObject cube12_2 = Instantiate(Preg, new Vector3(myplayer.transform.position.x + 200, 1.5f, z22), Quaternion.Euler(0, 0, 0)) as GameObject;
+            Instantiate(Preg, new Vector3(myplayer.transform.position.x + 200, 1.5f, z22), Quaternion.Euler(0, 0, 0));
             timer = Random.Range(mintime, maxtime);
         }
 	}

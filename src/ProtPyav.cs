@@ -44,9 +44,9 @@ public class ProtPyav : MonoBehaviour
             z = Random.Range(-35, -15);
             z1 = Random.Range(-15, 15);
             z2 = Random.Range(15, 35);
-            GameObject cube3 = Instantiate(Prot, new Vector3(myplayer.transform.position.x + 50, -1f, z), Quaternion.Euler(0, 0, 0)) as GameObject;
-            GameObject cube31 = Instantiate(Prot, new Vector3(myplayer.transform.position.x + 50, -1f, z1), Quaternion.Euler(0, 0, 0)) as GameObject;
-            GameObject cube32 = Instantiate(Prot, new Vector3(myplayer.transform.position.x + 50, -1f, z2), Quaternion.Euler(0, 0, 0)) as GameObject;
+            Instantiate(Prot, new Vector3(myplayer.transform.position.x + 50, -1f, z), Quaternion.Euler(0, 0, 0));
+            Instantiate(Prot, new Vector3(myplayer.transform.position.x + 50, -1f, z1), Quaternion.Euler(0, 0, 0));
+            Instantiate(Prot, new Vector3(myplayer.transform.position.x + 50, -1f, z2), Quaternion.Euler(0, 0, 0));
             timer = Random.Range(mintime, maxtime);
         }
         // While lives are gone, Bonus.timerdeath drains each frame; from its default of 0.01, the

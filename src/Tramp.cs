@@ -31,7 +31,7 @@ public class Tramp : MonoBehaviour
         if (timer <= 0)
         {
             // Uses the z rolled at the previous spawn; the first pad sits at the Inspector value.
-            GameObject cube4 = Instantiate(TrampPr, new Vector3(myplayer.transform.position.x + 50, 0.5102063f, z), Quaternion.Euler(270f, 270f, 0)) as GameObject;
+            Instantiate(TrampPr, new Vector3(myplayer.transform.position.x + 50, 0.5102063f, z), Quaternion.Euler(270f, 270f, 0));
             z = Random.Range(-30f, 30f);
             timer = Random.Range(mintime, maxtime);
         }
