@@ -5,13 +5,13 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// One test a job of shared/JOBS.md, through the start's scene and the player loop.
-public class JobTests
+// One test for each thing the game does, through the start's scene and the player loop.
+public class GameTests
 {
     readonly Scene scene = new Scene();
     readonly StringWriter output = new StringWriter();
 
-    public JobTests() => Console.SetOut(output);
+    public GameTests() => Console.SetOut(output);
 
     Vector3 Sheep => scene.sheep.transform.position;
     float Speed => scene.sheep.GetComponent<Dvigenie>().speed;
